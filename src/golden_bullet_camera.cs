@@ -71,6 +71,7 @@ public class golden_bullet_camera : MonoBehaviour
 	public void finish()
 	{
 		Time.timeScale = 1f;
+		is_moving_up = false;
 		Destroy (gameObject,1.5f);
 	}
 }

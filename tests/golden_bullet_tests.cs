@@ -26,5 +26,6 @@ public class golden_bullet_tests
 		play_while ("quad");
 		Assert.Equal (0.3f, Time.timeScale);
 		play_while ("camera");
+		Assert.Equal (1f, Time.timeScale);
 	}
 }
