@@ -27,7 +27,7 @@ public class golden_bullet_mover : MonoBehaviour
 		float dist = Vector3.Distance (transform.position, target_object.transform.position);
 		// Approach speed factor: a target 25 units away gives d = 2, so speed 20 covers 40 units
 		// per second.
-		d = (dist - 5.0f) / 10.0f;
+		if (dist > 5) d = (dist - 5.0f) / 10.0f;
 
 	}
 	

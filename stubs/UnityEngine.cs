@@ -15,7 +15,6 @@ public struct Vector3
 	public static Vector3 operator - (Vector3 a, Vector3 b) => new (a.value - b.value);
 	public static float Distance (Vector3 a, Vector3 b) => N.Vector3.Distance (a.value, b.value);
 	public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDistanceDelta) => Distance (current, target) <= maxDistanceDelta ? target : new (current.value + N.Vector3.Normalize (target.value - current.value) * maxDistanceDelta);
-	public override string ToString () => value.ToString ("F2");
 }
 
 public struct Quaternion

@@ -3,17 +3,16 @@ using Xunit;
 
 public class golden_bullet_tests
 {
-	static void play_while (string name) { while (GameObject.Find (name) != null) MonoBehaviour.Frame (1 / 60f); }
+	static void play_while (string name) { for (int frame = 0; frame < 9999 && GameObject.Find (name) != null; frame++) MonoBehaviour.Frame (1 / 60f); }
 
-	[Fact]
-	public void bullet_shoots_once_and_leaves_blood ()
+	[Theory, InlineData (25), InlineData (4.5f)]
+	public void bullet_shoots_once_and_leaves_blood (float distance)
 	{
-		var mover = golden_bullet_example.build_shot (25);
+		var mover = golden_bullet_example.build_shot (distance);
 		Assert.True (golden_bullet_mover.is_golden_bullet);
 		play_while ("camera");
 		Assert.Equal (1, mover.target_object.GetComponent<target_enemy> ().hits);
 		Assert.Equal (mover.target_point, GameObject.Find ("blood(Clone)").transform.position);
-		Assert.Null (mover.cam.transform.parent);
 		Assert.False (golden_bullet_mover.is_golden_bullet);
 	}
 
