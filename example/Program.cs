@@ -35,7 +35,7 @@ public static class golden_bullet_example
 		{
 			MonoBehaviour.Frame (1 / 60f);
 			if (frame % 10 == 0)
-				Debug.Log ($"time scale {Time.timeScale:F2}, bullet {(GameObject.Find ("bullet") != null ? mover.transform.position.value : "gone")}, camera {mover.cam.transform.position.value}");
+				Debug.Log ($"time scale {Time.timeScale:F2}, camera {mover.cam.transform.position.value}");
 		}
 		Debug.Log ($"time scale {Time.timeScale:F2}, blood at {GameObject.Find ("blood(Clone)").transform.position.value}");
 	}
