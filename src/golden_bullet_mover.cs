@@ -12,7 +12,7 @@ public class golden_bullet_mover : MonoBehaviour
 	private GameObject RootObject;
 	public GameObject quad;
 	public GameObject cam;
-	private float d = 3f;
+	private float approach_factor = 3f;
 	public static bool is_golden_bullet = false  ;
 	
 	void Awake()
@@ -25,9 +25,9 @@ public class golden_bullet_mover : MonoBehaviour
 		Time.timeScale = 0.1f;
 		transform.LookAt (target_object.transform.position);
 		float dist = Vector3.Distance (transform.position, target_object.transform.position);
-		// Approach speed factor: a target 25 units away gives d = 2, so speed 20 covers 40 units
+		// A target 25 units away gives approach_factor = 2, so speed 20 covers 40 units
 		// per second.
-		if (dist > 5) d = (dist - 5.0f) / 10.0f;
+		if (dist > 5) approach_factor = (dist - 5.0f) / 10.0f;
 
 	}
 	
@@ -45,7 +45,7 @@ public class golden_bullet_mover : MonoBehaviour
 
 		if (dist >= 4) 
 		{
-			transform.position =  Vector3.MoveTowards (transform.position, target_object.transform.position, speed * d * Time.deltaTime);
+			transform.position =  Vector3.MoveTowards (transform.position, target_object.transform.position, speed * approach_factor * Time.deltaTime);
 		}
 		else if(dist >= 0.7f) 
 		{
