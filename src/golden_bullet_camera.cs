@@ -37,8 +37,8 @@ public class golden_bullet_camera : MonoBehaviour
 			Time.timeScale = Mathf.MoveTowards (Time.timeScale, 0.7f, Time.deltaTime);
 			transform.Translate (new Vector3 (0, 0.5f * Time.deltaTime, 0));
 			lerper += 0.001f;
-			Quaternion rotat1 = Quaternion.LookRotation(bullet_target_point - transform.position);
-			transform.rotation  = Quaternion.Slerp(transform.rotation,rotat1, 2f*Time.deltaTime);
+			Quaternion look_rotation = Quaternion.LookRotation(bullet_target_point - transform.position);
+			transform.rotation  = Quaternion.Slerp(transform.rotation,look_rotation, 2f*Time.deltaTime);
 		}
 
 		float dist = Vector3.Distance (transform.position, bullet_target_point);
